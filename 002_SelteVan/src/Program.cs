@@ -1,0 +1,40 @@
+using System;
+using api.beldazo.org;
+using Newtonsoft.Json;
+using api.beldazo.org.JsonObjects;
+
+namespace SelteVan
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            Console.WriteLine("######################################");
+            Console.WriteLine("# BeldaZo API Examples               #");
+            Console.WriteLine("######################################");
+            Console.Write(System.Environment.NewLine);
+
+            Console.WriteLine("--------------------------------------");
+            BeldaZoApi API = new BeldaZoApi();
+            String queryName = "BasicCheck";
+            ApiValues argumentsList = new ApiValues();
+                      // The version is rebuilt from only Major, Minor and Build, so any Revision
+                      // in ApiMeta.ApiVersion is not sent.
+                      argumentsList.Add("Version", new Version(ApiMeta.ApiVersion.Major, ApiMeta.ApiVersion.Minor, ApiMeta.ApiVersion.Build));
+
+            ApiResult queryResult = null;
+                      // The query is sent under the name "BasicCheck" with the argument list built
+                      // above.
+                      queryResult = API.Query(queryName, argumentsList);
+
+            // The reply's Message holds a JSON text; it is parsed into JsonStandardResult, whose
+            // Code, Message and Result are printed below.
+            JsonStandardResult outResult = JsonConvert.DeserializeObject<JsonStandardResult>(queryResult.Message);
+            Console.WriteLine("API-Code :\t" + outResult.Code);
+            Console.WriteLine("API-Message :\t" + outResult.Message);
+            Console.WriteLine("API-Result :\t" + outResult.Result);
+            Console.WriteLine("--------------------------------------");
+            Console.Write(System.Environment.NewLine);
+        }
+    }
+}
