@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -97,6 +98,35 @@ namespace api.beldazo.org.Tests
             JsonStandardResult version = Query<JsonStandardResult>(ApiCommands.SERVERVERSION, new ApiValues());
             Assert.Equal(ApiCodes.SUCCESS, version.Code);
             Assert.Equal(ApiMeta.ApiVersion.ToString(), version.Message);
+        }
+
+        /// <summary>
+        /// Runs an example program, built beside the tests, with its requests sent to the proxy.
+        /// </summary>
+        private static string RunExample(string project, string proxy)
+        {
+            string tests = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", ".."));
+            ProcessStartInfo start = new ProcessStartInfo("dotnet");
+            start.ArgumentList.Add(Path.Combine(tests, "..", project, Path.GetRelativePath(tests, AppContext.BaseDirectory), "SelteVan.dll"));
+            start.Environment["http_proxy"] = proxy;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process example = Process.Start(start))
+            {
+                string output = example.StandardOutput.ReadToEnd() + example.StandardError.ReadToEnd();
+                example.WaitForExit();
+                Assert.True(example.ExitCode == 0, output);
+                return output;
+            }
+        }
+
+        [Theory]
+        [InlineData("001_SelteVan")]
+        [InlineData("002_SelteVan")]
+        public void AnExampleReportsItsQuerysResult(string project)
+        {
+            Assert.Contains("API-Result :\tTrue", RunExample(project, "http://localhost:62048"));
+            Assert.Contains("API-Error :\tUNKNOWN ERROR", RunExample(project, "http://localhost:1"));
         }
 
         [Fact]

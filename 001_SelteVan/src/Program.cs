@@ -26,6 +26,11 @@ namespace SelteVan
             ApiResult apiResult = null;
             // Only the method name and the parameter set decide what is asked of the service.
             apiResult = api.Query(method, parameters);
+            // A failed request carries a status word in Message, not JSON, so it is reported as is.
+            if (!apiResult.Result) {
+                Console.WriteLine("API-Error :\t" + apiResult.Message);
+                return;
+            }
 
             // The reply's raw text is parsed as JSON here; if the text is not a JSON object of
             // this shape, JsonConvert throws and the demo ends before printing anything.

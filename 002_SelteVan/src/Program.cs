@@ -26,6 +26,12 @@ namespace SelteVan
                       // The query is sent under the name "BasicCheck" with the argument list built
                       // above.
                       queryResult = API.Query(queryName, argumentsList);
+            // A failed request carries a status word in Message, not JSON, so it is reported as is.
+            if (!queryResult.Result)
+            {
+                Console.WriteLine("API-Error :\t" + queryResult.Message);
+                return;
+            }
 
             // The reply's Message holds a JSON text; it is parsed into JsonStandardResult, whose
             // Code, Message and Result are printed below.
