@@ -41,9 +41,9 @@ namespace api.beldazo.org
                 {
                     if (i == 0)
                         url += "?";
-                    // The accessors are 1-based, hence i + 1. Each value is appended in its string
-                    // form, so {a:1, b:2} gives ?a=1&b=2.
-                    url += _Values.GetKeyByIndex(i + 1) + "=" + _Values.GetValueByIndex(i + 1);
+                    // The accessors are 1-based, hence i + 1. Each key and value is appended URL-encoded
+                    // in its string form, so {a:1, b:2} gives ?a=1&b=2.
+                    url += Uri.EscapeDataString(_Values.GetKeyByIndex(i + 1)) + "=" + Uri.EscapeDataString(Convert.ToString(_Values.GetValueByIndex(i + 1)));
                     if (i != _Values.Count() - 1)
                         url += "&";
                 }
@@ -52,7 +52,7 @@ namespace api.beldazo.org
             {
                 url = string.Format(_ApiUrl, _Command);
             }
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             try
             {
                 return new ApiResult(true, client.DownloadString(url));

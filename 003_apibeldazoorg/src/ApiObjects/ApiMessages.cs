@@ -11,7 +11,7 @@ namespace api.beldazo.org.ApiObjects
         public const string WRONGARGUMENT = "An incorrect argument was passed.";
         public const string WRONGAPIVERSION = "The client uses the wrong API version.";
         public const string CORRECTAPIVERSION = "The client uses the correct API version.";
-        public const string UNKNOWNERROR = "The client uses the correct API version.";
+        public const string UNKNOWNERROR = "An unknown error occurred.";
         public const string UKNOWNVALUE = "The value was not found by the system.";
     }
 }
