@@ -12,7 +12,7 @@ namespace SelteVan
             Console.WriteLine("######################################");
             Console.WriteLine("# BeldaZo API Examples               #");
             Console.WriteLine("######################################");
-            Console.Write(System.Environment.NewLine);
+            Console.Write(Environment.NewLine);
 
             Console.WriteLine("--------------------------------------");
             BeldaZoApi API = new BeldaZoApi();
@@ -40,7 +40,7 @@ namespace SelteVan
             Console.WriteLine("API-Message :\t" + outResult.Message);
             Console.WriteLine("API-Result :\t" + outResult.Result);
             Console.WriteLine("--------------------------------------");
-            Console.Write(System.Environment.NewLine);
+            Console.Write(Environment.NewLine);
         }
     }
 }
