@@ -18,14 +18,12 @@ namespace SelteVan
             Console.WriteLine("--------------------------------------");
             BeldaZoApi api = new BeldaZoApi();
 
-            String method = "Website";
+            String method = ApiCommands.WEBSITE;
             ApiValues parameters = new ApiValues();
             parameters.Add("Uri", "http://res.beldazo.example");
 
-            
-            ApiResult apiResult = null;
             // Only the method name and the parameter set decide what is asked of the service.
-            apiResult = api.Query(method, parameters);
+            ApiResult apiResult = api.Query(method, parameters);
             // A failed request carries a status word in Message, not JSON, so it is reported as is.
             if (!apiResult.Result) {
                 Console.WriteLine("API-Error :\t" + apiResult.Message);
