@@ -18,13 +18,13 @@ namespace SelteVan
             BeldaZoApi API = new BeldaZoApi();
             String queryName = ApiCommands.BASICCHECK;
             ApiValues argumentsList = new ApiValues();
-                      // The version is rebuilt from only Major, Minor and Build, so any Revision
-                      // in ApiMeta.ApiVersion is not sent.
-                      argumentsList.Add("Version", new Version(ApiMeta.ApiVersion.Major, ApiMeta.ApiVersion.Minor, ApiMeta.ApiVersion.Build));
+            // The version is rebuilt from only Major, Minor and Build, so any Revision
+            // in ApiMeta.ApiVersion is not sent.
+            argumentsList.Add("Version", new Version(ApiMeta.ApiVersion.Major, ApiMeta.ApiVersion.Minor, ApiMeta.ApiVersion.Build));
 
-                      // The query is sent under the name "BasicCheck" with the argument list built
-                      // above.
-                      ApiResult queryResult = API.Query(queryName, argumentsList);
+            // The query is sent under the name "BasicCheck" with the argument list built
+            // above.
+            ApiResult queryResult = API.Query(queryName, argumentsList);
             // A failed request carries a status word in Message, not JSON, so it is reported as is.
             if (!queryResult.Result)
             {

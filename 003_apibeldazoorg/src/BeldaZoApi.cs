@@ -11,7 +11,7 @@ namespace api.beldazo.org
 
         }
 
-        private string _ApiUrl = "";	
+        private string _ApiUrl = "";
         private bool _IsDev = true;
         private string _Command = ApiCommands.BASICCHECK;
         private ApiValues _Values = new ApiValues();
@@ -73,11 +73,11 @@ namespace api.beldazo.org
         public static Version ApiVersion = new Version(1, 0, 0);
     }
 
-        public enum Commands
-        {
-            EMPTY,
-            WEBSITE,
-            SERVERVERSION
+    public enum Commands
+    {
+        EMPTY,
+        WEBSITE,
+        SERVERVERSION
 
-        }
+    }
 }
