@@ -15,16 +15,16 @@ namespace SelteVan
             Console.Write(Environment.NewLine);
 
             Console.WriteLine("--------------------------------------");
-            BeldaZoApi API = new BeldaZoApi();
+            BeldaZoApi api = new BeldaZoApi();
             String queryName = ApiCommands.BASICCHECK;
-            ApiValues argumentsList = new ApiValues();
+            ApiValues parameters = new ApiValues();
             // The version is rebuilt from only Major, Minor and Build, so any Revision
             // in ApiMeta.ApiVersion is not sent.
-            argumentsList.Add("Version", new Version(ApiMeta.ApiVersion.Major, ApiMeta.ApiVersion.Minor, ApiMeta.ApiVersion.Build));
+            parameters.Add("Version", new Version(ApiMeta.ApiVersion.Major, ApiMeta.ApiVersion.Minor, ApiMeta.ApiVersion.Build));
 
             // The query is sent under the name "BasicCheck" with the argument list built
             // above.
-            ApiResult queryResult = API.Query(queryName, argumentsList);
+            ApiResult queryResult = api.Query(queryName, parameters);
             // A failed request carries a status word in Message, not JSON, so it is reported as is.
             if (!queryResult.Result)
             {
@@ -34,10 +34,10 @@ namespace SelteVan
 
             // The reply's Message holds a JSON text; it is parsed into JsonStandardResult, whose
             // Code, Message and Result are printed below.
-            JsonStandardResult outResult = JsonConvert.DeserializeObject<JsonStandardResult>(queryResult.Message);
-            Console.WriteLine("API-Code :\t" + outResult.Code);
-            Console.WriteLine("API-Message :\t" + outResult.Message);
-            Console.WriteLine("API-Result :\t" + outResult.Result);
+            JsonStandardResult standardResult = JsonConvert.DeserializeObject<JsonStandardResult>(queryResult.Message);
+            Console.WriteLine("API-Code :\t" + standardResult.Code);
+            Console.WriteLine("API-Message :\t" + standardResult.Message);
+            Console.WriteLine("API-Result :\t" + standardResult.Result);
             Console.WriteLine("--------------------------------------");
             Console.Write(Environment.NewLine);
         }
